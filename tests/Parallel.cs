@@ -1,0 +1,4 @@
+using Xunit;
+
+// The engine is one global state.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
