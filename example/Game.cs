@@ -66,7 +66,7 @@ public static class Game
                 screen.AppendLine($"  {gameObject.name}: _TopLine {material.GetFloat("_TopLine"):0.00}, _BottomLine {material.GetFloat("_BottomLine"):0.00}");
         }
         var block = Engine.Objects.LastOrDefault(gameObject => gameObject.GetComponent<BlockEngine>() != null);
-        var aim = GameObject.FindGameObjectWithTag("aim");
+        var aim = Engine.Objects.First(gameObject => gameObject.name == "Aim");
         if (block != null)
             screen.AppendLine($"  block z {block.transform.position.z:0.00}, aim z {aim.transform.position.z:0.00}");
         return screen.ToString();
@@ -171,7 +171,7 @@ public static class Game
         spawn.CoinText = Label("Coins");
         spawn.GameOverText = Label("GameOver", "", 0);
         Add<CameraEngine>("Camera").CameraSpeed = 2;
-        new GameObject("Aim") { tag = "aim" }.AddComponent<BlockAim>();
+        Add<BlockAim>("Aim");
         Label("Blocks").gameObject.AddComponent<gameover>();
 
         // The gradient bars: the material follows the two lines, which q, a, w and s move.
