@@ -66,9 +66,8 @@ public static class Game
                 screen.AppendLine($"  {gameObject.name}: _TopLine {material.GetFloat("_TopLine"):0.00}, _BottomLine {material.GetFloat("_BottomLine"):0.00}");
         }
         var block = Engine.Objects.LastOrDefault(gameObject => gameObject.GetComponent<BlockEngine>() != null);
-        var aim = Engine.Objects.First(gameObject => gameObject.name == "Aim");
         if (block != null)
-            screen.AppendLine($"  block z {block.transform.position.z:0.00}, aim z {aim.transform.position.z:0.00}");
+            screen.AppendLine($"  block z {block.transform.position.z:0.00}, aim z {Engine.Objects.First(gameObject => gameObject.name == "Aim").transform.position.z:0.00}");
         return screen.ToString();
     }
 
