@@ -63,6 +63,9 @@ public class JobTests
             Tap(true);
         Assert.True(Spawn.GameIsRunning);
         Assert.Equal(7, With<FloorEngine>().Length);
+        for (int i = 0; i < 5; i++)
+            Tap(true);
+        Assert.Equal(10, With<BlockEngine>().Length);
     }
 
     [Theory]

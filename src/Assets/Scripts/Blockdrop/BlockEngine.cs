@@ -79,6 +79,10 @@ public class BlockEngine : MonoBehaviour {
                 DestroyCount++;
             }
         }
+        else if (Input.GetButtonDown("Fire1"))
+        {
+            DestroyCount++;
+        }
         if (BlockIsActive == true)
         {
             if (MoveDirection == true)
